@@ -80,9 +80,11 @@ namespace Tests
                 cmdTest.Parameters.AddWithValue("@Number", "R-401");
                 cmdTest.ExecuteNonQuery();
             }
-            Assert.True(RecNumber(402, "R-402").RecInvoiceOK);
             Assert.True(RecNumber(401, "R-401").RecInvoiceOK);
-            Assert.False(RecNumber(402, "R-401").RecInvoiceOK);
+            csCheckRecNumber clsRecNumber = RecNumber(402, "R-402");
+            Assert.True(clsRecNumber.RecInvoiceOK);
+            clsRecNumber.Rec_Invoice_Number = "R-401";
+            Assert.False(clsRecNumber.RecInvoiceOK);
         }
 
         [Fact]

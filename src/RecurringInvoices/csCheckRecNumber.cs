@@ -110,6 +110,7 @@ namespace RecurringInvoices
             clsData.ConnVistaDB = clsGlobal.Conn.ToString();
             clsData.SQL = strSQL;
             clsData.FillDataTableVistaDB();
+            bRecInvoiceOk = false;
 
             if (clsData.ErrorReturn == "")
             {
@@ -118,7 +119,7 @@ namespace RecurringInvoices
                 {
                     myRow = dtDataOut.Rows[0];
                     // Only a Column_1 of "0" in the first row sets the flag. With no rows, any
-                    // other value or an error, the flag keeps its current value.
+                    // other value or an error, the flag is false.
                     if (myRow["Column_1"].ToString() == "0")
                     {
                         bRecInvoiceOk = true;
