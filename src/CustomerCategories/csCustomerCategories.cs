@@ -78,7 +78,7 @@ namespace CustomerCategories
             clsGlobal = new PCGlobal.csGlobal();
             clsData = new PCData.csData();
 
-            clsData.ConnVistaDB = clsGlobal.Conn.ToString();
+            clsData.ConnVistaDB = clsGlobal.Conn;
             clsData.SQL = strSQL;
 
             clsData.FillDataTableVistaDB();
@@ -120,7 +120,7 @@ namespace CustomerCategories
             clsGlobal = new PCGlobal.csGlobal();
             clsData = new PCData.csData();
 
-            clsData.ConnVistaDB = clsGlobal.Conn.ToString();
+            clsData.ConnVistaDB = clsGlobal.Conn;
             clsData.SQL = strSQL;
 
             clsData.FillDataTableVistaDB();
@@ -145,7 +145,7 @@ namespace CustomerCategories
             clsGlobal = new PCGlobal.csGlobal();
             clsData = new PCData.csData();
 
-            clsData.ConnVistaDB = clsGlobal.Conn.ToString();
+            clsData.ConnVistaDB = clsGlobal.Conn;
 
             clsData.SetCommandUpdate("sp_CustomerCategories_Update");
             // Convert.ToInt32 throws OverflowException before the update runs when the ID is
@@ -171,7 +171,7 @@ namespace CustomerCategories
             clsGlobal = new PCGlobal.csGlobal();
             clsData = new PCData.csData();
 
-            clsData.ConnVistaDB = clsGlobal.Conn.ToString();
+            clsData.ConnVistaDB = clsGlobal.Conn;
 
             clsData.SetCommandInsert("sp_CustomerCategories_Insert");
             // The insert also passes the ID, so it must fit in an int just as for the update.
@@ -195,7 +195,7 @@ namespace CustomerCategories
             clsGlobal = new PCGlobal.csGlobal();
             clsData = new PCData.csData();
 
-            clsData.ConnVistaDB = clsGlobal.Conn.ToString();
+            clsData.ConnVistaDB = clsGlobal.Conn;
 
             clsData.SetCommandUpdate("sp_CustomerCategories_Delete");
             // Only the ID is sent, and it must fit in an int.

@@ -107,7 +107,7 @@ namespace RecurringInvoices
             clsGlobal = new PCGlobal.csGlobal();
             clsData = new PCData.csData();
 
-            clsData.ConnVistaDB = clsGlobal.Conn.ToString();
+            clsData.ConnVistaDB = clsGlobal.Conn;
             clsData.SQL = strSQL;
             clsData.FillDataTableVistaDB();
             bRecInvoiceOk = false;
@@ -145,7 +145,7 @@ namespace RecurringInvoices
             clsGlobal = new PCGlobal.csGlobal();
             clsData = new PCData.csData();
 
-            clsData.ConnVistaDB = clsGlobal.Conn.ToString();
+            clsData.ConnVistaDB = clsGlobal.Conn;
             clsData.SQL = strSQL;
 
             // This class reads nothing from the increment's result and keeps only its error text.
@@ -171,7 +171,7 @@ namespace RecurringInvoices
             clsGlobal = new PCGlobal.csGlobal();
             clsData = new PCData.csData();
 
-            clsData.ConnVistaDB = clsGlobal.Conn.ToString();
+            clsData.ConnVistaDB = clsGlobal.Conn;
             clsData.SQL = strSQL;
             clsData.FillDataTableVistaDB();
 
